@@ -16,6 +16,7 @@ public class FireExtinguisher : MonoBehaviour
 
     //Reference to the AudioManger of the player
     public AudioManager audioManager;
+    public GameObject crosshair;
 
     private void Awake()
     {
@@ -162,6 +163,6 @@ public class FireExtinguisher : MonoBehaviour
 
     void ChangeCrosshair()
     {
-
+        crosshair.SetActive(Input.GetMouseButton(1));
     }
 }

@@ -30,6 +30,7 @@ public class HealthSystem : MonoBehaviour
 
         ReduceOxygenWhileSprinting();
 
+        ReduceHealth();
     }
     /// <summary>
     /// We decrease the health system, when oxygen is low.

@@ -15,10 +15,11 @@ namespace TMPro
     {
         public override char Validate(ref string text, ref int pos, char ch)
         {
-            // A digit moves the caret forward one place; any other character leaves the text and
-            // caret unchanged.
+            // A digit is appended and moves the caret forward one place; any other character leaves
+            // the text and caret unchanged.
             if (ch >= '0' && ch <= '9')
             {
+                text += ch.ToString();
                 pos += 1;
                 return ch;
             }
