@@ -226,6 +226,8 @@ public static class Scenes
         quiz.gradeText = Label("Grade", quiz.losePanel.transform, "");
         MakeButton("Retry", quiz.losePanel.transform, quiz.RetryGame);
         MakeButton("Menu", quiz.losePanel.transform, quiz.ReturnToMenu);
+        quiz.continuePanel.SetActive(false);
+        quiz.losePanel.SetActive(false);
 
         quiz.fixedQuestions = new[]
         {
