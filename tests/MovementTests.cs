@@ -42,23 +42,24 @@ public class MovementTests
     }
 
     [Fact]
-    public void JumpFallsBackAndACeilingStopsIt()
+    public void JumpFallsBackAndACeilingStopsTheRise()
     {
         Game.Start(1);
-        Assert.True(Highest() > 1.7f);
+        Assert.True(Highest(60) > 1.7f);
         Assert.Equal(1f, Player.position.y, 3);
 
         GameObject ceiling = new GameObject("Ceiling");
         ceiling.transform.position = new Vector3(0, 2.5f, 0);
         ceiling.AddComponent<BoxCollider>().size = new Vector3(4, 0.2f, 4);
-        Assert.True(Highest() < 1.41f);
+        Assert.InRange(Highest(15), 1.39f, 1.41f);
+        Assert.True(Player.position.y < 1.2f);
     }
 
-    static float Highest()
+    static float Highest(int frames)
     {
         Game.Frames(1, KeyCode.Space);
         float highest = 0;
-        for (int i = 0; i < 60; i++)
+        for (int i = 0; i < frames; i++)
         {
             Game.Frames(1);
             highest = System.Math.Max(highest, Player.position.y);
@@ -91,9 +92,11 @@ public class MovementTests
         Game.Frames(20, KeyCode.W);
         Assert.Equal(1f, Player.position.z, 3);
         Assert.True(animator.GetBool("WalkingFwBw"));
-        Game.Frames(1, KeyCode.A, KeyCode.W, KeyCode.LeftShift);
-        Assert.True(animator.GetBool("WalkingRgLf"));
+        Game.Frames(10, KeyCode.W, KeyCode.LeftShift);
+        Assert.Equal(1.95f, Player.position.z, 3);
         Assert.True(animator.GetBool("isRunning"));
+        Game.Frames(1, KeyCode.A);
+        Assert.True(animator.GetBool("WalkingRgLf"));
         Game.Frames(1, KeyCode.Space);
         Assert.True(animator.GetBool("isJumping"));
         Assert.True(Get<Rigidbody>("Player").velocity.y > 0);

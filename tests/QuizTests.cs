@@ -58,13 +58,15 @@ public class QuizTests
     public void RandomChainAsksItsQuestionsWithoutRepeatsThenLoadsItsScene()
     {
         Game.Start(1);
-        ((List<Question>)typeof(QuestionManager).GetField("availableQuestions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        List<Question> pool = (List<Question>)typeof(QuestionManager).GetField("availableQuestions", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        pool.Clear();
         WalkInto("Random Questions");
         HashSet<string> asked = new HashSet<string>();
         for (int i = 0; i < 3; i++)
         {
             Assert.Equal(1, Scene());
             string question = TextOf("Question");
+            Assert.DoesNotContain(pool, q => q.question == question);
             asked.Add(question);
             Game.Do("click Answer " + Quiz.randomQuestions.First(q => q.question == question).correctAnswer);
             Game.Do("click Continue");
