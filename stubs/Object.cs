@@ -57,8 +57,9 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            bool wasActive = activeSelf;
             activeSelf = value;
-            if (value)
+            if (value && !wasActive)
                 Engine.AwakeAll();
         }
 

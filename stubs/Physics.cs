@@ -70,10 +70,11 @@ namespace UnityEngine
             collisionFlags = CollisionFlags.None;
             List<Collider> touched = new List<Collider>();
             Collider[] solids = Physics.Colliders().Where(c => !c.isTrigger && !c.transform.IsChildOf(transform)).ToArray();
+            Bounds[] boxes = solids.Select(c => c.bounds).ToArray();
             // A controller that grew into the ground below stands back up on it.
-            foreach (Collider solid in solids)
-                if (Physics.Overlap(bounds, solid.bounds) && bounds.center.y > solid.bounds.center.y)
-                    transform.position += Vector3.up * (solid.bounds.max.y - bounds.min.y);
+            foreach (Bounds box in boxes)
+                if (Physics.Overlap(bounds, box) && bounds.center.y > box.center.y)
+                    transform.position += Vector3.up * (box.max.y - bounds.min.y);
             for (int axis = 0; axis < 3; axis++)
             {
                 if (motion[axis] == 0)
@@ -81,9 +82,10 @@ namespace UnityEngine
                 Vector3 position = transform.position;
                 position[axis] += motion[axis];
                 transform.position = position;
-                foreach (Collider solid in solids)
+                for (int i = 0; i < solids.Length; i++)
                 {
-                    Bounds own = bounds, other = solid.bounds;
+                    Collider solid = solids[i];
+                    Bounds own = bounds, other = boxes[i];
                     if (!Physics.Overlap(own, other))
                         continue;
                     position[axis] += motion[axis] > 0 ? other.min[axis] - own.max[axis] : other.max[axis] - own.min[axis];
@@ -189,8 +191,8 @@ namespace UnityEngine
 
         public static bool CheckSphere(Vector3 position, float radius, int layerMask)
         {
-            return Colliders().Any(c => (layerMask & (1 << c.gameObject.layer)) != 0
-                && (Vector3.Max(c.bounds.min, Vector3.Min(position, c.bounds.max)) - position).magnitude <= radius);
+            return Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0).Select(c => c.bounds)
+                .Any(box => (Vector3.Max(box.min, Vector3.Min(position, box.max)) - position).magnitude <= radius);
         }
 
         // OnTriggerStay to both objects of each overlapping pair in which one collider is a trigger.
