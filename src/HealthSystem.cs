@@ -51,7 +51,8 @@ public class HealthSystem : MonoBehaviour
         {
             yield return new WaitForSeconds(timeToWait);
 
-            oxygen.value = (oxygen.value + (0.1f * Time.deltaTime));
+            if (!gameObject.transform.parent.gameObject.GetComponent<PlayerCollision>().isReceivingDamage)
+                oxygen.value = (oxygen.value + (0.1f * Time.deltaTime));
         }
     }
 

@@ -8,6 +8,7 @@ public class HealthTests
     public void OxygenLostInSmokeRefillsOnlyAfterTheDamageStopsAndTimeToWaitPasses()
     {
         Game.Start(1);
+        Game.Frames(200);
         Player.position = GameObject.Find("Smoke").transform.position;
         Game.Frames(100);
         Assert.Equal(0.9f, Oxygen.value, 3);
