@@ -17,7 +17,7 @@ public class OpenDrawer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKey(KeyCode.E))
+        if (Input.GetKeyDown(KeyCode.E))
         {
             isOpeningDrawer = !isOpeningDrawer;
             openTheDrawer(); 

@@ -23,8 +23,9 @@ public class MenuTests
     {
         Game.Start(1);
         Animator drawer = Get<Animator>("Drawer");
-        Game.Frames(1, KeyCode.E);
+        Game.Frames(2, KeyCode.E);
         Assert.True(drawer.GetBool("IsOpening"));
+        Game.Frames(1);
         Game.Frames(1, KeyCode.E);
         Assert.False(drawer.GetBool("IsOpening"));
     }
