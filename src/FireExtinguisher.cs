@@ -117,6 +117,14 @@ public class FireExtinguisher : MonoBehaviour
             {
                 SprayGas();
             }
+            else
+            {
+                isGasBeingSprayed = false;
+                audioManager.StopSound(1);
+                transform.GetChild(0).GetComponent<BoxCollider>().enabled = false;
+                transform.GetChild(0).GetComponent<BoxCollider>().size = new Vector3(0, 0, 0);
+                transform.GetChild(0).GetComponent<VisualEffect>().Stop();
+            }
 
         }
         else if (Input.GetMouseButton(0) && Time.timeScale > 0)

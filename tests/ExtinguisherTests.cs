@@ -65,7 +65,11 @@ public class ExtinguisherTests
         Assert.True(nozzle.GetComponent<BoxCollider>().enabled);
         Assert.True(Get<AudioSource>("Spray").isPlaying);
 
+        Game.Frames(1, KeyCode.Mouse1, KeyCode.Mouse0);
         Game.Frames(1, KeyCode.Mouse1);
+        Assert.False(nozzle.GetComponent<VisualEffect>().isPlaying);
+        Assert.False(nozzle.GetComponent<BoxCollider>().enabled);
+        Assert.False(Get<AudioSource>("Spray").isPlaying);
         Assert.Equal(30f, camera.fieldOfView);
         Assert.NotNull(GameObject.Find("Crosshair"));
         Game.Frames(1);
