@@ -13,6 +13,7 @@ public class PlayerControl : MonoBehaviour {
     private Animator animator;
     private bool isRunning;
     private bool isGrounded;
+    private bool isJumpPressed;
 
     //Controlling the roll function
     public float rollForward;
@@ -30,6 +31,12 @@ public class PlayerControl : MonoBehaviour {
 	
 	void FixedUpdate () {
         PlayerMovement();
+    }
+
+    // Input is read once a frame, so the press is kept until the next physics step takes it.
+    void Update () {
+        if (Input.GetKeyDown("space"))
+            isJumpPressed = true;
     }
 
     private void PlayerMovement()
@@ -89,7 +96,7 @@ public class PlayerControl : MonoBehaviour {
             isGrounded = false;
         }
 
-        if (Input.GetKeyDown("space") && isGrounded)
+        if (isJumpPressed && isGrounded)
         {
             Debug.Log("Yes, it's jumping");
             GetComponent<Rigidbody>().AddForce(0, JumpHeight, 0);
@@ -102,5 +109,6 @@ public class PlayerControl : MonoBehaviour {
            
             animator.SetBool("isJumping", false);
         }
+        isJumpPressed = false;
     }
 }

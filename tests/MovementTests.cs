@@ -98,6 +98,7 @@ public class MovementTests
         Game.Frames(1, KeyCode.A);
         Assert.True(animator.GetBool("WalkingRgLf"));
         Game.Frames(1, KeyCode.Space);
+        Game.Frames(1);
         Assert.True(animator.GetBool("isJumping"));
         Assert.True(Get<Rigidbody>("Player").velocity.y > 0);
     }
