@@ -13,7 +13,7 @@ public class CameraControl : MonoBehaviour
         Cursor.lockState = CursorLockMode.Locked;
     }
 
-    void FixedUpdate()
+    void Update()
     {
         
 

@@ -16,7 +16,8 @@ public class EndManager : MonoBehaviour
 
         Cursor.visible = true;
         Cursor.lockState = CursorLockMode.None;
-        gradeText.text = "Grade: " + scoreManager.CalculateGrade();
+        if (scoreManager != null)
+            gradeText.text = "Grade: " + scoreManager.CalculateGrade();
     }
 
     // Update is called once per frame

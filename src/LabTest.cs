@@ -23,7 +23,7 @@ public class LabTest : MonoBehaviour
         lowestRotation = Quaternion.Euler(0, 267.45f, 0);
         highestRotation = Quaternion.Euler(0, 267.45f, 0);
         playerCamera = GetComponent<FireExtinguisher>().playerCamera;
-        defaultPlayerCameraRotationX = playerCamera.transform.localRotation.x;
+        defaultPlayerCameraRotationX = playerCamera.transform.localRotation.eulerAngles.x;
     }
 
     void Update()
