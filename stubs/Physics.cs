@@ -103,10 +103,9 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass = 1;
         public Vector3 velocity;
 
-        public void AddForce(float x, float y, float z) { velocity += new Vector3(x, y, z) * Time.deltaTime / mass; }
+        public void AddForce(float x, float y, float z) { velocity += new Vector3(x, y, z) * Time.deltaTime; }
     }
 
     public struct Ray
@@ -119,7 +118,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
         public Transform transform { get { return collider.transform; } }
     }
@@ -184,7 +182,7 @@ namespace UnityEngine
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
                 if (!inside && near <= far && near <= maxDistance && (hitInfo.collider == null || near < hitInfo.distance))
-                    hitInfo = new RaycastHit { collider = collider, point = origin + direction * near, distance = near };
+                    hitInfo = new RaycastHit { collider = collider, distance = near };
             }
             return hitInfo.collider != null;
         }
