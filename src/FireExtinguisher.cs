@@ -104,7 +104,7 @@ public class FireExtinguisher : MonoBehaviour
     private void DestroyHalo()
     {
         //Destroys the actual component of the halo 
-        Destroy((Behaviour)gameObject.GetComponent("Halo"));
+        Destroy(gameObject.GetComponent("Halo"));
     }
 
     private void Target()

@@ -40,7 +40,7 @@ public class ScoreManager : MonoBehaviour
     {
         if (questionsAnswered > 0)
         {
-            float grade = ((float)correctAnswers / (float)questionsAnswered) * 100;
+            float grade = ((float)correctAnswers / questionsAnswered) * 100;
             if (grade <= 0)
             {
                 return "F";
