@@ -13,7 +13,7 @@ public class TargetingSystem : MonoBehaviour {
 
     private Pickup pickup;
     [SerializeField] private float max_distance; // the maximum distance the ray is going to cast
-    GameObject interactableType;
+    GameObject interactableObject;
     GameObject Player;
     [SerializeField] float secondsToWait;
     [SerializeField] Weapon playerWeapon;
@@ -53,8 +53,8 @@ public class TargetingSystem : MonoBehaviour {
                     // Interactable just hides the E prompt and leaves any halo as it was.
                     case "Fire Extinguisher": // if we are hovering ONLY on the fire extinguisher object
 
-                        interactableType = hit.collider.gameObject;
-                        interactableType.GetComponent<Pickup>().ActivateHalo();
+                        interactableObject = hit.collider.gameObject;
+                        interactableObject.GetComponent<Pickup>().ActivateHalo();
                         Player.GetComponent<PlayerHelper>().PressENowToInteract();
 
                         // GetKeyUp fires on release, once per press.
@@ -79,20 +79,20 @@ public class TargetingSystem : MonoBehaviour {
             else
             {
                 // player is not looking at an interactable object
-                if(interactableType == null)
+                if(interactableObject == null)
                     return;
                 // Clears the halo of the last object aimed at. Until something has been aimed at,
                 // the return above skips this and also skips HelpDisplayTutorial for that frame.
-                interactableType.GetComponent<Pickup>().DeactivateHalo();
+                interactableObject.GetComponent<Pickup>().DeactivateHalo();
                 Player.GetComponent<PlayerHelper>().DisableInteraction();
             }
         }
         else
         {
             // player is not looking at an interactable object
-            if (interactableType == null)
+            if (interactableObject == null)
                 return;
-            interactableType.GetComponent<Pickup>().DeactivateHalo();
+            interactableObject.GetComponent<Pickup>().DeactivateHalo();
             Player.GetComponent<PlayerHelper>().DisableInteraction();
         }
         HelpDisplayTutorial();
