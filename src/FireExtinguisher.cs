@@ -33,7 +33,7 @@ public class FireExtinguisher : MonoBehaviour
     void Start()
     {
         //Camera
-        playerCamera = transform.parent.gameObject.transform.parent.gameObject.transform.Find("Main Camera").GetComponent<Camera>();
+        playerCamera = transform.parent.parent.Find("Main Camera").GetComponent<Camera>();
         //child game object for extinguisher spray
         defaultPosition = transform.GetChild(0).position;
 

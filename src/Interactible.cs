@@ -50,7 +50,7 @@ public class Interactible
         {
             //We just have some nice little default check. 
             case InteractionType.None:
-                Debug.LogWarning("No interaction type set for gameobject: " + this_object.gameObject.name);
+                Debug.LogWarning("No interaction type set for gameobject: " + this_object.name);
                 return;
 
             //Just the default Interactible option. It just disables the game object.

@@ -42,12 +42,11 @@ public class TargetingSystem : MonoBehaviour {
         RaycastHit hit;
         // The ray starts at the Main Camera child's position but points along this object's
         // forward direction, not the camera's.
-        if (Physics.Raycast(new Ray(transform.Find("Main Camera").transform.position, transform.forward), out hit, max_distance))
+        if (Physics.Raycast(new Ray(transform.Find("Main Camera").position, transform.forward), out hit, max_distance))
         {
             if (hit.collider.tag == "Interactable")
             {
-                string item_name = hit.collider.gameObject.name;
-                switch(item_name)
+                switch(hit.collider.gameObject.name)
                 {
                     // Only an Interactable named exactly Fire Extinguisher is handled. Any other
                     // Interactable just hides the E prompt and leaves any halo as it was.
