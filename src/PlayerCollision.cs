@@ -108,7 +108,7 @@ public class PlayerCollision : MonoBehaviour
     private void Update()
     {
         // A new coroutine starts every frame, so many overlapping two-second checks run at once.
-        StartCoroutine(TrackPlayerOxgen(healthSystem));
+        StartCoroutine(TrackPlayerOxygen(healthSystem));
         // The exact comparison with zero works only because every Reduce method clamps negatives
         // to 0; once health is there, GameOver runs again every frame.
         if (healthSystem.health.value == 0.0f)
@@ -117,7 +117,7 @@ public class PlayerCollision : MonoBehaviour
         }
     }
 
-    public IEnumerator TrackPlayerOxgen(HealthSystem health_system)
+    public IEnumerator TrackPlayerOxygen(HealthSystem health_system)
     {
         if (health_system != null)
         {
